@@ -56,6 +56,8 @@ public class PlayerControl : MonoBehaviour
                 // moves at right angles to each axis.
                 rigidbody.AddTorque(GetAccForwForce(onGround, forward));
                 rigidbody.AddTorque(GetAccRightForce(onGround, right));
+                rigidbody.AddTorque(GetKBForwForce(onGround, forward));
+                rigidbody.AddTorque(GetKBRightForce(onGround, right));
 
                 // A sharp jolt of the device along z below -1.2 g counts as a jump gesture, and
                 // only while the ball is grounded.

@@ -82,9 +82,8 @@ public class ZL_MovingPlatform : MonoBehaviour
 							movingForward = true;
 						}
 					}
-					// The clamped value is discarded, so the platform may overshoot a bound by up
-					// to one frame's step.
-					Mathf.Clamp(transform.position.x, minPos, maxPos);
+					// Clamped so the platform never overshoots a bound by a frame's step.
+					transform.position = new Vector3(Mathf.Clamp(transform.position.x, minPos, maxPos), transform.position.y, transform.position.z);
 					break;
 				//Move along the Y axis and reset the direction when hitting the max position and the waiting is over
 				case MoveAxis.Y:
@@ -114,7 +113,7 @@ public class ZL_MovingPlatform : MonoBehaviour
 							movingForward = true;
 						}
 					}
-					Mathf.Clamp(transform.position.y, minPos, maxPos);
+					transform.position = new Vector3(transform.position.x, Mathf.Clamp(transform.position.y, minPos, maxPos), transform.position.z);
 					break;
 				//Move along the Z axis and reset the direction when hitting the max position and the waiting is over
 				case MoveAxis.Z:
@@ -144,7 +143,7 @@ public class ZL_MovingPlatform : MonoBehaviour
 						}
 					}
 					
-					Mathf.Clamp(transform.position.z, minPos, maxPos);
+					transform.position = new Vector3(transform.position.x, transform.position.y, Mathf.Clamp(transform.position.z, minPos, maxPos));
 					break;
 			}
 		}
