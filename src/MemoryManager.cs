@@ -73,13 +73,13 @@ public class MemoryManager : MonoBehaviour {
 	/// </summary>
 	public void CheckAcievements(){
 		foreach(string kind in trophyKinds){
-			bool earned = PlayerPrefs.GetInt("Achievement_" + kind) == 0;
+			bool earned = true;
 			foreach(string level in parLevels){
 				if(GetTrophyCollected(level, kind) != 1){
 					earned = false;
 				}
 			}
-			if(earned){
+			if(earned && PlayerPrefs.GetInt("Achievement_" + kind) == 0){
 				PlayerPrefs.SetInt("Achievement_" + kind, 1);
 				GameObject.FindWithTag("GameController").GetComponent<MDGameManager>().Acheivement();
 			}

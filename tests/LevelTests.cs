@@ -51,6 +51,7 @@ public class LevelTests : Scene
 		Engine.RunFrame();
 		Level.Click(400, 125);
 		Assert.Equal(Level.Name, Application.requestedLevel);
+		Assert.Equal(1, Time.timeScale);
 		Time.timeScale = 0;
 		Level.Click(400, 240);
 		Assert.Equal("MDMenu", Application.requestedLevel);
