@@ -51,14 +51,17 @@ namespace UnityEngine
 			Application.requestedLevel = null;
 		}
 
-		private static IEnumerable<MonoBehaviour> Scripts() =>
-			GameObject.scene.Where(g => g.active).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(s => s.enabled).ToList();
+		private static List<MonoBehaviour> Scripts() =>
+			GameObject.scene.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Live).ToList();
+
+		private static bool Live(MonoBehaviour script) =>
+			script.enabled && script.gameObject.active && GameObject.scene.Contains(script.gameObject);
 
 		// A script that was taken out, turned off or not started during this pass is skipped.
 		private static void Send(string message)
 		{
 			foreach (MonoBehaviour script in Scripts())
-				if (started.Contains(script) && script.enabled && script.gameObject.active && GameObject.scene.Contains(script.gameObject))
+				if (started.Contains(script) && Live(script))
 					Call(script, message, null);
 		}
 
