@@ -5,7 +5,7 @@ using Xunit;
 public class PlayerTests : Scene
 {
 	private void Flick() => Input.acceleration = new Vector3(0, 0, -1.5f);
-	private void Stay(string message) => level.marble.SendMessage(message, level.floor.GetComponent<Collider>());
+	private void FloorTrigger(string message) => level.marble.SendMessage(message, level.floor.GetComponent<Collider>());
 
 	[Theory]
 	[InlineData(0, 0.25f, -0.5f, 0f, true, 0.2f, -0.2f)]
@@ -48,7 +48,7 @@ public class PlayerTests : Scene
 		Engine.RunFrame();
 		Engine.RunFrame();
 		Near(new Vector3(0, 0, -0.2f), Ball.angularVelocity);
-		Stay("OnTriggerExit");
+		FloorTrigger("OnTriggerExit");
 		Engine.RunFrame();
 		Near(new Vector3(0, 0, -0.3f), Ball.angularVelocity);
 	}
@@ -71,14 +71,14 @@ public class PlayerTests : Scene
 		Flick();
 		Engine.RunFrame();
 		Near(Vector3.zero, Ball.velocity);
-		Stay("OnTriggerStay");
+		FloorTrigger("OnTriggerStay");
 		Engine.RunFrame();
 		Assert.Equal(8, Ball.velocity.y);
 		Ball.velocity = Vector3.zero;
 		Engine.RunFrame();
 		Near(Vector3.zero, Ball.velocity);
 		level.Enter(level.floor);
-		Stay("OnTriggerExit");
+		FloorTrigger("OnTriggerExit");
 		Engine.RunFrame();
 		Near(Vector3.zero, Ball.velocity);
 	}
@@ -119,7 +119,7 @@ public class PlayerTests : Scene
 		Ball.velocity = new Vector3(6, 0, 8);
 		Engine.RunFrame();
 		Assert.Equal(0.5f, level.marble.audio.volume, 3);
-		Stay("OnTriggerExit");
+		FloorTrigger("OnTriggerExit");
 		Engine.RunFrame();
 		Assert.Equal(0, level.marble.audio.volume);
 	}
