@@ -135,10 +135,10 @@ public class LevelStartScript : MonoBehaviour
 		
 		float parMin = memManager.GetParTimeMin(Application.loadedLevelName);
 		float parSec = memManager.GetParTimeSec(Application.loadedLevelName);
-		// Seconds under ten get a leading zero, so 2 minutes and 5.5 seconds reads "2:05.50"; at
-		// 9.995 or more, rounding prints "2:010.00".
+		// Seconds that round to under ten get a leading zero, so 2 minutes and 5.5 seconds reads
+		// "2:05.50".
 		parTimeDetails = "Par time\n" + parMin.ToString("f0") + ":" + parSec.ToString("f2");
-		if(parSec < 10){
+		if(System.Math.Round(parSec, 2) < 10){
 			parTimeDetails = "Par time\n" + parMin.ToString("f0") + ":0" + parSec.ToString("f2");
 		}
 		
@@ -175,7 +175,7 @@ public class LevelStartScript : MonoBehaviour
 		float bestMin = memManager.GetBestTimeMin(Application.loadedLevelName);
 		float bestSec = memManager.GetBestTimSec(Application.loadedLevelName);
 		string bestTimeDetails = "Best Time\n" + bestMin.ToString("f0") + ":" + bestSec.ToString("f2");
-		if(bestSec < 10){
+		if(System.Math.Round(bestSec, 2) < 10){
 			bestTimeDetails = "Best Time\n" + bestMin.ToString("f0") + ":0" + bestSec.ToString("f2");
 		}
 		

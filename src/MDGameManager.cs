@@ -243,7 +243,7 @@ public class MDGameManager : MonoBehaviour {
 		string parTimeStr = "Par time - " + parMinutes.ToString("f0") + ":" + parSeconds.ToString("f2");
 		// The seconds value gets no leading zero from "f2", so 5.3 seconds would show as "1:5.30".
 		// Adding the "0" by hand gives "1:05.30".
-		if(parSeconds < 10){
+		if(System.Math.Round(parSeconds, 2) < 10){
 			parTimeStr = "Par time - " + parMinutes.ToString("f0") + ":0" + parSeconds.ToString("f2") ;
 		}
 		
@@ -265,7 +265,7 @@ public class MDGameManager : MonoBehaviour {
 		float compSeconds = gameObject.GetComponent<Stopwatch>().seconds;
 		Rect completionTimeRectBlack = new Rect(completionTimeRect.x - 1, completionTimeRect.y - 1, completionTimeRect.width, completionTimeRect.height);
 		string finishTime = "Completion Time - " + compMinutes.ToString("f0") + ":" + compSeconds.ToString("f2");
-		if(compSeconds < 10){
+		if(System.Math.Round(compSeconds, 2) < 10){
 			finishTime = "Completion Time - " + compMinutes.ToString("f0") + ":0" + compSeconds.ToString("f2");
 		}
 		GUI.Label(FormatRect(completionTimeRectBlack),finishTime);
@@ -283,7 +283,7 @@ public class MDGameManager : MonoBehaviour {
 		float bestMinutes = memManager.GetBestTimeMin(Application.loadedLevelName);
 		float bestSeconds = memManager.GetBestTimSec(Application.loadedLevelName);
 		string bestTimeStr = "Best Time\n" + bestMinutes.ToString("f0") + ":" + bestSeconds.ToString("f2");
-		if(bestSeconds < 10){
+		if(System.Math.Round(bestSeconds, 2) < 10){
 			bestTimeStr = "Best Time\n" + bestMinutes.ToString("f0") + ":0" + bestSeconds.ToString("f2");
 		}
 		guiStyle.label.normal.textColor = Color.black;

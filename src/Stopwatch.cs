@@ -238,7 +238,7 @@ public class Stopwatch : MonoBehaviour {
 		    StopwatchSkin.label.normal.textColor = stopwatchColorBack;
 			string sec;
 			// Pads seconds to two digits. For example, 3.5 seconds shows as "1:03.50".
-			if(seconds < 10)
+			if(System.Math.Round(seconds, 2) < 10)
 				sec = "" + minutes + ":0" + seconds.ToString("f2");
 			else
 				sec = "" + minutes + ":" + seconds.ToString("f2");
@@ -248,7 +248,7 @@ public class Stopwatch : MonoBehaviour {
 			stopwatchRectF = new Rect (stopwatchRectB.x + 2, stopwatchRectB.y + 2, stopwatchRectB.width, stopwatchRectB.height);
 			StopwatchSkin.label.normal.textColor = stopwatchColorFront;
 			string sec1;
-			if(seconds < 10)
+			if(System.Math.Round(seconds, 2) < 10)
 				sec1 = "" + minutes + ":0" + seconds.ToString("f2");
 			else
 				sec1 = "" + minutes + ":" + seconds.ToString("f2");
