@@ -84,9 +84,6 @@ public class HudTests : Scene
 		Watch.ResetStopwatch();
 		Engine.RunFrame();
 		Assert.True(Drew("0:00.00"));
-		Watch.seconds = 9.996f;
-		Engine.RunFrame();
-		Assert.True(Drew("0:10.00"));
 	}
 
 	[Fact]

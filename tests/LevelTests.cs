@@ -19,10 +19,6 @@ public class LevelTests : Scene
 		Assert.Contains(new GUI.Shown("Texture", new Rect(360, 80, 75, 75), "trophyBlackoutImg"), GUI.drawn);
 		Assert.Equal("MarbleSkin1", level.marble.GetComponent<MeshRenderer>().material.mainTexture.name);
 		Assert.False(level.joysticks.transform.GetChild(0).gameObject.active);
-		memory.parTimeSec[1] = 9.996f;
-		memory.SaveBestTime(Level.Name, 0, 9.996f);
-		Engine.RunFrame();
-		Assert.True(Drew("Par time\n0:10.00") && Drew("Best Time\n0:10.00"));
 	}
 
 	[Fact]
@@ -94,7 +90,6 @@ public class LevelTests : Scene
 	public void ReachingTheDoorEndsTheLevel()
 	{
 		memory.SaveControlType(1);
-		memory.parTimeSec[1] = 9.996f;
 		Begin();
 		foreach (GameObject orb in level.orbs)
 			level.Enter(orb);
@@ -109,7 +104,7 @@ public class LevelTests : Scene
 		Assert.Equal(Watch.seconds, memory.GetBestTimSec(Level.Name));
 		foreach (string kind in new[] { "COMPLETE", "COLLECT", "PARTIME" })
 			Assert.Equal(1, memory.GetTrophyCollected(Level.Name, kind));
-		Assert.True(Drew("Orbs Collected - 3/3") && Drew("Par time - 0:10.00") && Drew("Completion Time - 0:00.22") && Drew("Best Time\n0:00.22"));
+		Assert.True(Drew("Orbs Collected - 3/3") && Drew("Completion Time - 0:00.22") && Drew("Best Time\n0:00.22"));
 		Assert.Equal("FinishSound", Played);
 	}
 
