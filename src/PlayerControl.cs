@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Rect = UnityEngine.Rect;
-
 public class PlayerControl : MonoBehaviour
 {
     public GUISkin debugSkin; // To easily change colors and fonts of on-screen debug text.

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using Rect = UnityEngine.Rect;
-
 /// <summary>
 /// Kind of watch: counting up or counting down.
 /// </summary>
